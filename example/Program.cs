@@ -13,7 +13,6 @@ CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 var prefab = new GameObject("Player");
 prefab.AddComponent<AudioSource>();
 prefab.AddComponent<Light>();
-var notes = Enumerable.Range(1, 15).Select(n => new Texture2D { name = "note" + n }).ToArray();
 foreach (MonoBehaviour script in new MonoBehaviour[] { prefab.AddComponent<UseButton>(), prefab.AddComponent<MouseLookScript>(), prefab.AddComponent<PlayerSwitchLevels>(), prefab.AddComponent<FlashlightOnOffScript>(), prefab.AddComponent<DisplayNote>(), prefab.AddComponent<DisplayEscMenu>(), prefab.AddComponent<EnterText>() })
 	foreach (var field in script.GetType().GetFields())
 		if (field.FieldType == typeof(AudioClip) || field.FieldType == typeof(Texture2D))
@@ -22,7 +21,7 @@ foreach (MonoBehaviour script in new MonoBehaviour[] { prefab.AddComponent<UseBu
 			placeholder.name = field.Name;
 			field.SetValue(script, placeholder);
 		}
-prefab.GetComponent<DisplayNote>().notes = notes;
+prefab.GetComponent<DisplayNote>().notes = Enumerable.Range(1, 15).Select(n => new Texture2D { name = "note" + n }).ToArray();
 
 // Every level is the same room: what UseButton knows on a ring round the spawn point, from straight ahead to the right.
 var ring = Enumerable.Range(1, 15).Select(n => "Note" + n).Concat(new[] { "DoorToLower", "DoorToL1", "HatchToL3", "HatchToL2", "keyboard", "SafeButton", "GeneratorButton", "DoorToTools", "DoorToStorage", "ExitDoor", "flashlightobject" }).ToArray();
