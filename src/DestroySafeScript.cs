@@ -11,8 +11,7 @@ public class DestroySafeScript : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool localtrue = true;
 		// This is polled every frame, so the safe door goes once DestroySafe becomes true.
-		if (UseButton.DestroySafe == localtrue) UnityEngine.Object.Destroy(GameObject.Find("SafeDoor"));
+		if (UseButton.DestroySafe) UnityEngine.Object.Destroy(GameObject.Find("SafeDoor"));
 	}
 }

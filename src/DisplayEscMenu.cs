@@ -23,12 +23,11 @@ public class DisplayEscMenu : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool localtrue = true;
 		// The fade drops 0.15 per second, so a volume of 1 reaches 0 after about 6.7 seconds.
 		if (DisplayNote.FadeOut == 1) vol -= 0.15f * Time.deltaTime;
 		if (Input.GetButtonDown("Display Menu")) if (!ShowEscMenu) ShowEscMenu = true; else ShowEscMenu = false;
 		// The cursor is unlocked only while the menu shows, so the sliders can be dragged.
-		if (ShowEscMenu == localtrue) Screen.lockCursor = false; else Screen.lockCursor = true;
+		if (ShowEscMenu) Screen.lockCursor = false; else Screen.lockCursor = true;
 		// These are pushed every frame, so slider changes and the fade take effect at once.
 		AudioListener.volume = vol;
 		MouseLookScript.lookSensitivity = mouse;
@@ -36,8 +35,7 @@ public class DisplayEscMenu : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		bool localtrue = true;
-		if (ShowEscMenu == localtrue)
+		if (ShowEscMenu)
 		{
 			// The same ShowEscMenu flag as Update decides whether any of this is drawn.
 			GUI.depth = 0;
