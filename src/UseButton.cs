@@ -41,9 +41,6 @@ public class UseButton : MonoBehaviour {
 	
 	public virtual void  Start (){}
 	public virtual void  Update (){
-		// Always true; the flag checks compare against it, so "== useFW" reads as "is true".
-		var useFW = true;
-		
 		if (PlayUnlocked == 1)
 		{
 			audio.PlayOneShot(UnlockDoorSound, AudioListener.volume);
@@ -151,7 +148,7 @@ public class UseButton : MonoBehaviour {
 			{
 				// Level changes set the fade to 1 and a target index: DoorToLower goes to 2,
 				// DoorToL1 to 1, HatchToL3 to 3, HatchToL2 to 4.
-				if (UnlockedToLower == useFW)
+				if (UnlockedToLower)
 				{ 	
 					audio.PlayOneShot(OpenDoorSound, AudioListener.volume);
 					DisplayNote.alphaFadeValue = 1;
@@ -170,7 +167,7 @@ public class UseButton : MonoBehaviour {
 			// This if has no braces, so its else pairs with the UnlockedToCellar check, not with
 			// the name check.
 			if (hit.collider.gameObject.name == "HatchToL3")
-				if (UnlockedToCellar == useFW)  
+				if (UnlockedToCellar)  
 				{
 					audio.PlayOneShot(HatchOpen, AudioListener.volume);
 					DisplayNote.alphaFadeValue = 1;
@@ -189,7 +186,7 @@ public class UseButton : MonoBehaviour {
 			{
 				// The keyboard only opens text input once the generator runs; before that, use
 				// does nothing and plays no sound.
-				if(GeneratorOn == useFW)
+				if(GeneratorOn)
 					EnterText.DisplayInput = true;
 				
 			}
@@ -206,7 +203,7 @@ public class UseButton : MonoBehaviour {
 					SafeButtonLight = GameObject.Find("SafeButton");
 					SafeButtonLight.animation.Play("ButtonPressAnimate");
 					audio.PlayOneShot(ButtonPress, AudioListener.volume);
-					DestroySafe = useFW;
+					DestroySafe = true;
 				}
 				
 			}
@@ -219,7 +216,7 @@ public class UseButton : MonoBehaviour {
 					GenButtonLight = GameObject.Find("GeneratorButton");
 					GenButtonLight.animation.Play("ButtonPressAnimate2");
 					audio.PlayOneShot(GenStart, AudioListener.volume);
-					GeneratorOn = useFW;
+					GeneratorOn = true;
 				}
 				
 			}
@@ -228,7 +225,7 @@ public class UseButton : MonoBehaviour {
 				// After the door has opened once, use on it does nothing, not even the locked
 				// sound.
 				if (AlreadyPlayedTools == false) {
-				if (UnlockedToTools == useFW)
+				if (UnlockedToTools)
 				{
 					audio.PlayOneShot(OpenDoorSound, AudioListener.volume);
 					// The pivot object found by name is animated and its reference is kept in
@@ -236,7 +233,7 @@ public class UseButton : MonoBehaviour {
 					StorageDoor = GameObject.Find("DoorToToolsPivot");
 					StorageDoor.animation.Play("DoorAnimation");
 					
-					AlreadyPlayedTools = useFW;
+					AlreadyPlayedTools = true;
 				}	
 				else
 					audio.PlayOneShot(ClosedDoorSound, AudioListener.volume);	
@@ -245,12 +242,12 @@ public class UseButton : MonoBehaviour {
 			if (hit.collider.gameObject.name == "DoorToStorage")
 			{
 				if (AlreadyPlayedStorage == false) {
-				if (UnlockedToStorage == useFW)
+				if (UnlockedToStorage)
 				{
 					audio.PlayOneShot(OpenDoorSound, AudioListener.volume);
 					StorageDoor = GameObject.Find("DoorToStoragePivot");
 					StorageDoor.animation.Play("DoorAnimation2");
-					AlreadyPlayedStorage = useFW;
+					AlreadyPlayedStorage = true;
 				}	
 				else
 					audio.PlayOneShot(ClosedDoorSound, AudioListener.volume);	
